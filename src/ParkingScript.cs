@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// Sets General._Parking while the player's bus is inside this trigger.
+/// </summary>
+public class ParkingScript : MonoBehaviour {
+	
+	public GameObject PlayerBus;
+	
+	void Start () 
+	{
+		PlayerBus = GameObject.FindGameObjectWithTag("Player");
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	
+	}
+	void OnTriggerStay(Collider Bus)
+    {
+        // Parking is set at speed 2 or less, but only cleared on exit above speed 3. A bus leaving
+        // at a speed between 2 and 3 keeps _Parking true.
+        if (Bus.tag == "Player" && PlayerBus.GetComponent<RCC_CarControllerV3>().speed <= 2)
+        {//check if the detected vehicle is the player
+			General._Parking = true;
+        }
+    }
+	void OnTriggerExit(Collider Bus)
+    {
+        if (Bus.tag == "Player" && PlayerBus.GetComponent<RCC_CarControllerV3>().speed > 3)
+        {//check if the detected vehicle is the player
+			General._Parking = false;
+        }
+    }
+}
