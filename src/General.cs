@@ -478,7 +478,7 @@ public class General : MonoBehaviour {
 	public void HomeButton()
 	{
 		admob.Admob.Instance ().removeBanner ("defaultBanner");
-		// Scene index 21 must be the menu scene in the build settings.
+		// Scene 21 is the loading scene; it opens LevelToLoad, 0 being the menu.
 		MainMenuScript.LevelToLoad = 0;
 		Application.LoadLevel (21);
 	}
