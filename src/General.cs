@@ -250,9 +250,9 @@ public class General : MonoBehaviour {
 						adBool=true;
 					}
 
-					else if(Vungle.isAdvertAvailable("VUNGLE_PLACEMENT_ID")){
-						Vungle.playAd("VUNGLE_PLACEMENT_ID");
-						Vungle.loadAd("VUNGLE_PLACEMENT_ID");
+					else if(Vungle.isAdvertAvailable("YOUR_VUNGLE_PLACEMENT_ID")){
+						Vungle.playAd("YOUR_VUNGLE_PLACEMENT_ID");
+						Vungle.loadAd("YOUR_VUNGLE_PLACEMENT_ID");
 						adBool=true;
 					}
 					else{
@@ -298,9 +298,9 @@ public class General : MonoBehaviour {
 
 					// The order of networks on the complete screen differs from the one used on
 					// game over.
-					if(Vungle.isAdvertAvailable("VUNGLE_PLACEMENT_ID")){
-						Vungle.playAd("VUNGLE_PLACEMENT_ID");
-						Vungle.loadAd("VUNGLE_PLACEMENT_ID");
+					if(Vungle.isAdvertAvailable("YOUR_VUNGLE_PLACEMENT_ID")){
+						Vungle.playAd("YOUR_VUNGLE_PLACEMENT_ID");
+						Vungle.loadAd("YOUR_VUNGLE_PLACEMENT_ID");
 						adBool=true;
 					}
 					else if (admob.Admob.Instance ().isInterstitialReady ()) {
@@ -361,7 +361,7 @@ public class General : MonoBehaviour {
 				}
 				if(Application.loadedLevelName=="10")
 				{
-					PlayerPrefs.SetInt("Level11",10);
+					PlayerPrefs.SetInt("Level11",1);
 				}
 				if(Application.loadedLevelName=="11")
 				{
@@ -415,9 +415,9 @@ public class General : MonoBehaviour {
 		Time.timeScale = 0;
 		admob.Admob.Instance ().removeBanner ("defaultBanner");
 		admob.Admob.Instance ().showBannerRelative (admob.AdSize.MediumRectangle, admob.AdPosition.BOTTOM_LEFT, 0, "defaultBanner");
-		if (Vungle.isAdvertAvailable ("VUNGLE_PLACEMENT_ID")) {
-			Vungle.playAd ("VUNGLE_PLACEMENT_ID");
-			Vungle.loadAd("VUNGLE_PLACEMENT_ID");
+		if (Vungle.isAdvertAvailable ("YOUR_VUNGLE_PLACEMENT_ID")) {
+			Vungle.playAd ("YOUR_VUNGLE_PLACEMENT_ID");
+			Vungle.loadAd("YOUR_VUNGLE_PLACEMENT_ID");
 		}
 		else if (admob.Admob.Instance ().isInterstitialReady ()) {
 			admob.Admob.Instance ().showInterstitial ();
@@ -491,10 +491,9 @@ public class General : MonoBehaviour {
 
 	public void NoButton()
 	{
-		// The quit panel set timeScale to 0 and this method never sets it back to 1, so the game
-		// stays frozen after closing it.
 		admob.Admob.Instance ().removeBanner ("defaultBanner");
 		admob.Admob.Instance ().showBannerRelative (admob.AdSize.Banner, admob.AdPosition.TOP_CENTER, 0, "defaultBanner");
+		Time.timeScale = 1;
 		Canvas.GetComponent<Canvas>().enabled=true;
 		QuitPanel.GetComponent<TweenAlpha>().PlayReverse ();
 		MainPanel.GetComponent<TweenAlpha>().PlayForward ();
