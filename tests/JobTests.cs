@@ -42,6 +42,13 @@ public class JobTests
 	// Presses a button and lets its tweens run to their end.
 	void Click (string button) { Do ("click " + button, "wait 0.3"); }
 
+	// The time scale and the panels the screen shows.
+	void Screen (float timeScale, string shown)
+	{
+		Assert.Equal (timeScale, Time.timeScale);
+		Assert.Equal ("Shown: " + shown, Look ("Shown"));
+	}
+
 	General Level ()
 	{
 		Do ("click SelectLevel1", "wait 0.3");
@@ -181,8 +188,7 @@ public class JobTests
 		Level ();
 		Do ("enter bay", "wait 6");
 		string printed = Printed ();
-		Assert.Equal ("Scene 1 \"1\", time scale 0", Look ("Scene"));
-		Assert.Equal ("Shown: CompletePanel, CompletePanelLeftContents, CompletePanelRightContents", Look ("Shown"));
+		Screen (0, "CompletePanel, CompletePanelLeftContents, CompletePanelRightContents");
 		Assert.Equal ("On: OrangeParking, mainCamera, CompleteSound, MapMarker, Arrow, Obstacle", Look ("On"));
 		Assert.Equal ("Banners: defaultBanner banner 300x250 BOTTOM_LEFT", Look ("Banners"));
 		Assert.Equal (1, Interstitials (printed));
@@ -219,15 +225,14 @@ public class JobTests
 		Assert.Equal (1f, Time.timeScale);
 		Do ("wait 0.5");
 		string printed = Printed ();
-		Assert.Equal ("Scene 1 \"1\", time scale 0", Look ("Scene"));
-		Assert.Equal ("Shown: OverPanel, GameOverPanelLeftContents, GameOverPanelRightContents", Look ("Shown"));
+		Screen (0, "OverPanel, GameOverPanelLeftContents, GameOverPanelRightContents");
 		Assert.Contains ("OverSound", Look ("On"));
 		Assert.Equal ("Banners: defaultBanner banner 300x250 BOTTOM_LEFT", Look ("Banners"));
 		Assert.Equal (1, Interstitials (printed));
 		Do ("click RestartButton");
 		PlayerPrefs.SetInt ("GAMEOVER", 1);
 		Do ("wait 2.5");
-		Assert.Equal ("Shown: OverPanel, GameOverPanelLeftContents, GameOverPanelRightContents", Look ("Shown"));
+		Screen (0, "OverPanel, GameOverPanelLeftContents, GameOverPanelRightContents");
 	}
 
 	[Fact]
@@ -244,12 +249,10 @@ public class JobTests
 		Level ();
 		Click ("PauseButton");
 		Assert.Equal (1, Interstitials (Printed ()));
-		Assert.Equal ("Scene 1 \"1\", time scale 0", Look ("Scene"));
-		Assert.Equal ("Shown: PausePanel, PausePanelLeftContents, PausePanelRightContents", Look ("Shown"));
+		Screen (0, "PausePanel, PausePanelLeftContents, PausePanelRightContents");
 		Assert.Equal ("Banners: defaultBanner banner 300x250 BOTTOM_LEFT", Look ("Banners"));
 		Click ("ResumeButton");
-		Assert.Equal ("Scene 1 \"1\", time scale 1", Look ("Scene"));
-		Assert.Equal ("Shown: MainPanel", Look ("Shown"));
+		Screen (1, "MainPanel");
 	}
 
 	[Fact]
@@ -257,11 +260,9 @@ public class JobTests
 	{
 		Level ();
 		Do ("back", "wait 0.3");
-		Assert.Equal ("Scene 1 \"1\", time scale 0", Look ("Scene"));
-		Assert.Equal ("Shown: QuitPanel, QuitGamePanelLeftContents, QuitGamePanelRightContents", Look ("Shown"));
+		Screen (0, "QuitPanel, QuitGamePanelLeftContents, QuitGamePanelRightContents");
 		Click ("NoButton");
-		Assert.Equal ("Scene 1 \"1\", time scale 1", Look ("Scene"));
-		Assert.Equal ("Shown: MainPanel", Look ("Shown"));
+		Screen (1, "MainPanel");
 		Do ("back", "click YesButton");
 		Assert.True (Engine.Quitting);
 	}
@@ -283,15 +284,13 @@ public class JobTests
 	{
 		Level ();
 		Click ("ControlsSelectionButton");
-		Assert.Equal ("Scene 1 \"1\", time scale 0", Look ("Scene"));
-		Assert.Contains ("ControlSelectionPanel", Look ("Shown"));
+		Screen (0, "MainPanel, ControlSelectionPanel");
 		foreach (var (button, wheel, tilt) in new[] { ("SelectSteeringControls", true, false), ("SelectTiltControls", false, true), ("SelectButtonControls", false, false) }) {
 			Click (button);
 			Assert.Equal ((wheel, tilt), (RCC_Settings.Instance.useSteeringWheelForSteering, RCC_Settings.Instance.useAccelerometerForSteering));
 		}
 		Click ("ControlSelectionCloseButton");
-		Assert.Equal ("Scene 1 \"1\", time scale 1", Look ("Scene"));
-		Assert.Equal ("Shown: MainPanel", Look ("Shown"));
+		Screen (1, "MainPanel");
 	}
 
 	[Fact]
