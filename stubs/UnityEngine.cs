@@ -60,11 +60,7 @@ namespace UnityEngine
 					var method = type.GetMethod (methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
 					if (method == null)
 						continue;
-					try {
-						method.Invoke (script, method.GetParameters ().Length == 0 ? null : new[] { value });
-					} catch (TargetInvocationException e) {
-						Debug.Log (e.InnerException.GetType ().Name + ": " + e.InnerException.Message);
-					}
+					method.Invoke (script, method.GetParameters ().Length == 0 ? null : new[] { value });
 					break;
 				}
 		}
