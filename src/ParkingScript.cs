@@ -19,8 +19,7 @@ public class ParkingScript : MonoBehaviour {
 	}
 	void OnTriggerStay(Collider Bus)
     {
-        // Parking is set at speed 2 or less, but only cleared on exit above speed 3. A bus leaving
-        // at a speed between 2 and 3 keeps _Parking true.
+        // Parking is set at speed 2 or less, and cleared when the bus leaves, at any speed.
         if (Bus.tag == "Player" && PlayerBus.GetComponent<RCC_CarControllerV3>().speed <= 2)
         {//check if the detected vehicle is the player
 			General._Parking = true;
@@ -28,7 +27,7 @@ public class ParkingScript : MonoBehaviour {
     }
 	void OnTriggerExit(Collider Bus)
     {
-        if (Bus.tag == "Player" && PlayerBus.GetComponent<RCC_CarControllerV3>().speed > 3)
+        if (Bus.tag == "Player")
         {//check if the detected vehicle is the player
 			General._Parking = false;
         }

@@ -205,7 +205,9 @@ public class JobTests
 		var general = Level ();
 		Do ("speed 5", "enter bay", "wait 4");
 		Assert.False (General._Parking);
-		Do ("speed 0", "wait 2", "speed 5", "leave bay", "wait 1");
+		// A slow exit lets go of the bay too.
+		Do ("speed 0", "wait 2", "speed 2.5", "leave bay", "wait 1");
+		Assert.False (General._Parking);
 		Assert.InRange (general.ParkingTimer, 0.9f, 1.2f);
 		Do ("click RestartButton", "speed 0", "enter bay", "wait 2.85");
 		Assert.DoesNotContain ("OrangeParking", Look ("On"));
