@@ -3,8 +3,8 @@ using UnityEngine;
 public class General : MonoBehaviour {
 
 
-	bool adBool;
-	bool thrice;
+	bool adShown;
+	bool bannerShown;
 	public UIPanel MainPanel;
 	public UIPanel PausePanel;
 	public UIPanel CompletePanel;
@@ -74,8 +74,8 @@ public class General : MonoBehaviour {
 		_Complete = false;
 		_Parking = false;
 
-		adBool = false;
-		thrice = false;
+		adShown = false;
+		bannerShown = false;
 		ParkingTimer = 0;
 
 		GameCompleteTimer = 1.0f;
@@ -222,14 +222,14 @@ public class General : MonoBehaviour {
 				GameOverPanelLeftContents.GetComponent<TweenPosition>().PlayForward();
 				GameOverPanelRightContents.GetComponent<TweenPosition>().PlayForward();
 
-				// thrice and adBool make the rectangle banner and the interstitial show only once
-				// per scene, even though this block repeats every frame while frozen.
-				if(thrice==false){
+				// bannerShown and adShown make the rectangle banner and the interstitial show only
+				// once per scene, even though this block repeats every frame while frozen.
+				if(bannerShown==false){
 					admob.Admob.Instance ().showBannerRelative (admob.AdSize.MediumRectangle, admob.AdPosition.BOTTOM_LEFT, 0, "defaultBanner");
-					thrice=true;
+					bannerShown=true;
 				}
 
-				if(adBool==false){
+				if(adShown==false){
 
 					// Each network is tried in order, and the first one that is ready is shown and
 					// then asked to load its next ad. The final branch calls showAd without any
@@ -237,28 +237,28 @@ public class General : MonoBehaviour {
 					if(Heyzap.HZInterstitialAd.IsAvailable()){
 						Heyzap.HZInterstitialAd.Show();
 						Heyzap.HZInterstitialAd.Fetch();
-						adBool=true;
+						adShown=true;
 					}
 					else if (admob.Admob.Instance ().isInterstitialReady ()) {
 						admob.Admob.Instance ().showInterstitial ();
 						admob.Admob.Instance ().loadInterstitial ();
-						adBool=true;
+						adShown=true;
 					}
 					
 					else if(UnityEngine.Advertisements.Advertisement.IsReady()){
 						UnityEngine.Advertisements.Advertisement.Show();
-						adBool=true;
+						adShown=true;
 					}
 
 					else if(Vungle.isAdvertAvailable("YOUR_VUNGLE_PLACEMENT_ID")){
 						Vungle.playAd("YOUR_VUNGLE_PLACEMENT_ID");
 						Vungle.loadAd("YOUR_VUNGLE_PLACEMENT_ID");
-						adBool=true;
+						adShown=true;
 					}
 					else{
 						StartApp.StartAppWrapper.showAd();
 						StartApp.StartAppWrapper.loadAd();
-						adBool=true;
+						adShown=true;
 					}
 				
 				}
@@ -289,34 +289,34 @@ public class General : MonoBehaviour {
 				CompletePanelLeftContents.GetComponent<TweenPosition>().PlayForward();
 				CompletePanelRightContents.GetComponent<TweenPosition>().PlayForward();
 
-				if(thrice==false){
+				if(bannerShown==false){
 					admob.Admob.Instance ().showBannerRelative (admob.AdSize.MediumRectangle, admob.AdPosition.BOTTOM_LEFT, 0, "defaultBanner");
-					thrice=true;
+					bannerShown=true;
 				}
 
-				if(adBool==false){
+				if(adShown==false){
 
 					// The order of networks on the complete screen differs from the one used on
 					// game over.
 					if(Vungle.isAdvertAvailable("YOUR_VUNGLE_PLACEMENT_ID")){
 						Vungle.playAd("YOUR_VUNGLE_PLACEMENT_ID");
 						Vungle.loadAd("YOUR_VUNGLE_PLACEMENT_ID");
-						adBool=true;
+						adShown=true;
 					}
 					else if (admob.Admob.Instance ().isInterstitialReady ()) {
 						admob.Admob.Instance ().showInterstitial ();
 						admob.Admob.Instance ().loadInterstitial ();
-						adBool=true;
+						adShown=true;
 					}
 					
 					else if(UnityEngine.Advertisements.Advertisement.IsReady()){
 						UnityEngine.Advertisements.Advertisement.Show();
-						adBool=true;
+						adShown=true;
 					}
 					else if(Heyzap.HZInterstitialAd.IsAvailable()){
 						Heyzap.HZInterstitialAd.Show();
 						Heyzap.HZInterstitialAd.Fetch();
-						adBool=true;
+						adShown=true;
 					}
 				
 				}
@@ -408,7 +408,7 @@ public class General : MonoBehaviour {
 
 	/// <summary>
 	/// Pausing stops all the countdowns, swaps in the rectangle banner and tries one interstitial
-	/// on every press. It does not use adBool.
+	/// on every press. It does not use adShown.
 	/// </summary>
 	public void PauseButton()
 	{
