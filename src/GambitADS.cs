@@ -23,7 +23,7 @@ public class GambitADS : MonoBehaviour {
 
 	public string vunglePlacementID;
 
-	bool once;
+	bool adShown;
 
 	// Use this for initialization
 	void Start () {
@@ -54,11 +54,9 @@ public class GambitADS : MonoBehaviour {
 
 		//vungle
 
-		string appID = vungleAppID;
-
 		string[] placementIds = {vunglePlacementID};
 
-		Vungle.init(appID, placementIds);
+		Vungle.init(vungleAppID, placementIds);
 
 		Vungle.loadAd(vunglePlacementID);
 
@@ -131,34 +129,34 @@ public class GambitADS : MonoBehaviour {
 		{
 			HZInterstitialAd.Show ();
 			HZInterstitialAd.Fetch ();
-			once=true;
+			adShown=true;
 		}
 
 		else if (Admob.Instance ().isInterstitialReady ())
 		{
 			Admob.Instance ().showInterstitial ();
 			Admob.Instance ().loadInterstitial ();
-			once = true;
+			adShown = true;
 		}
 
 		else if (UnityEngine.Advertisements.Advertisement.IsReady())
 		{
 		UnityEngine.Advertisements.Advertisement.Show ();
-			once = true;
+			adShown = true;
 	    }
 
 		else if(Vungle.isAdvertAvailable(vunglePlacementID))
 		{
 			Vungle.playAd(vunglePlacementID);
 			Vungle.loadAd(vunglePlacementID);
-			once=true;
+			adShown=true;
 		}
 
 		else
        {
 			StartAppWrapper.showAd();
 			StartAppWrapper.loadAd();
-		 once = true;
+		 adShown = true;
 		}
 	}
 
@@ -171,28 +169,28 @@ public class GambitADS : MonoBehaviour {
 		if (UnityEngine.Advertisements.Advertisement.IsReady()) 
 		{
 			UnityEngine.Advertisements.Advertisement.Show ();
-			once = true;
+			adShown = true;
 		}
 
 		else if (Vungle.isAdvertAvailable(vunglePlacementID))
 		{
 			Vungle.playAd(vunglePlacementID);
 			Vungle.loadAd(vunglePlacementID);
-			once = true;
+			adShown = true;
 		}
 
 		else if (Admob.Instance ().isInterstitialReady ())
 		{
 			Admob.Instance ().showInterstitial ();
 			Admob.Instance ().loadInterstitial ();
-			once = true;
+			adShown = true;
 		}
 
 		else if (HZInterstitialAd.IsAvailable()) 
 		{
 			HZInterstitialAd.Show ();
 			HZInterstitialAd.Fetch ();
-			once=true;
+			adShown=true;
 		}
 
 	
@@ -200,12 +198,12 @@ public class GambitADS : MonoBehaviour {
 		{
 			StartAppWrapper.showAd();
 			StartAppWrapper.loadAd();
-			once = true;
+			adShown = true;
 		}
 	}
 
     /// <summary>
-    /// Same order as LevelCompleteAds, but leaves once unchanged.
+    /// Same order as LevelCompleteAds, but leaves adShown unchanged.
     /// </summary>
     public void PauseGameAds()
 	{
