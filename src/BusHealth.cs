@@ -18,9 +18,9 @@ public class BusHealth : MonoBehaviour {
 	
 	}
 
-	void OnCollisionEnter(Collision Objects){
+	void OnCollisionEnter(Collision collision){
 		Debug.Log ("Collision Detected");
-		if(Objects.gameObject.tag=="Objects"){
+		if(collision.gameObject.tag=="Objects"){
 
 
 
