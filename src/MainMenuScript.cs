@@ -64,26 +64,21 @@ public class MainMenuScript : MonoBehaviour {
 			soundSlider.value = 0.75f;
 		}
 		
-		string admobBannerId = "YOUR_ADMOB_BANNER_ID";
-		string admobInterstitialId = "YOUR_ADMOB_INTERSTITIAL_ID";
-		
-		Admob.Instance().initAdmob(admobBannerId, admobInterstitialId);
+		Admob.Instance().initAdmob("YOUR_ADMOB_BANNER_ID", "YOUR_ADMOB_INTERSTITIAL_ID");
 		Admob.Instance().loadInterstitial();
 		
 		StartAppWrapper.init();
 		StartAppWrapper.loadAd();
 		
-		string appId = "YOUR_HEYZAP_PUBLISHER_ID";
-		HeyzapAds.Start(appId, 0);
+		HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", 0);
 		
 		HZIncentivizedAd.Fetch();
 		HZInterstitialAd.Fetch();
 
 		UnityEngine.Advertisements.Advertisement.Initialize ("YOUR_UNITY_ADS_GAME_ID");
 
-		string appID = "YOUR_VUNGLE_APP_ID";
 		string[] placementIds = {"YOUR_VUNGLE_PLACEMENT_ID"};
-		Vungle.init(appID, placementIds);
+		Vungle.init("YOUR_VUNGLE_APP_ID", placementIds);
 		Vungle.loadAd("YOUR_VUNGLE_PLACEMENT_ID");
 		
 		StartAppWrapper.showSplash();
